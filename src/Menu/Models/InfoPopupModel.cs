@@ -1,0 +1,27 @@
+using Menu.Controllers;
+using Infrastructure;
+using Utilities;
+using Menu.ViewModels;
+using JetBrains.Annotations;
+using Packages.M4u.Scripts.Rallenex;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Menu.Models
+{
+    /// <summary>
+    /// No fields to copy; the text comes from PopupData, not from this model.
+    /// </summary>
+    public class InfoPopupModel : ModelBase
+    {
+        #region methods
+
+        public override void ToViewModel<TViewModel>(TViewModel viewModel)
+        {
+           
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,27 @@
+using Menu.Controllers;
+using Infrastructure;
+using Utilities;
+using Menu.ViewModels;
+using JetBrains.Annotations;
+using Packages.M4u.Scripts.Rallenex;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Menu.Models
+{
+    /// <summary>
+    /// Nothing to copy; the question popup view model keeps its own values.
+    /// </summary>
+    public class QuestionPopupModel : ModelBase
+    {
+        #region methods
+
+        public override void ToViewModel<TViewModel>(TViewModel viewModel)
+        {
+           
+        }
+
+        #endregion
+    }
+}
