@@ -1,5 +1,6 @@
 using Infrastructure;
 using Models;
+using Constants = Models.Constants;
 using ScriptableObjects;
 using System;
 using System.Collections;
@@ -180,9 +181,11 @@ namespace Controllers
         {
             Tapsell.setRewardListener(tapsellAdFinishedResult =>
             {
-                // A reward needs a completed, rewarded view from this provider's own zone.
-                // Anything else counts as a failure and moves on to the next provider.
-                if (tapsellAdFinishedResult.rewarded && tapsellAdFinishedResult.completed && tapsellAdFinishedResult.zoneId.Equals(statisticAdvertise.UnitCode))
+                // Another zone's result (e.g. the interstitial) is not this video's. A reward needs a
+                // completed, rewarded view; anything else moves on to the next provider.
+                if (!tapsellAdFinishedResult.zoneId.Equals(statisticAdvertise.UnitCode))
+                    return;
+                if (tapsellAdFinishedResult.rewarded && tapsellAdFinishedResult.completed)
                 {
                     OnReward(statisticAdvertise.AdvertiseAction);
                 }

@@ -201,7 +201,7 @@ namespace DataServices
 
         private DailyChallengeSavedWords GetSavedWords()
         {
-            var savedWords = new DailyChallengeSavedWords();
+            var savedWords = new DailyChallengeSavedWords { Year = _year, Month = _month, Day = _day };
             string savedWordsData;
             if (ES3.KeyExists("DailyChallengeSavedWords"))
             {
@@ -284,7 +284,7 @@ namespace DataServices
         private IEnumerator DownloadLevels(int year, int month, Action<bool, string> callback)
         {
             Debug.LogWarning("Start Downloading Daily Challenge Data");
-            var www = new UnityWebRequest("http://levels.example:1367/api/LevelData/GetData", "POST");
+            var www = new UnityWebRequest(StaticValues.LevelServerAddress + "/api/LevelData/GetData", "POST");
             var jsonObject=new {Month = month, Year = year};
             var serializedObject = JsonConvert.SerializeObject(jsonObject);
             var bodyRaw = Encoding.UTF8.GetBytes(serializedObject);

@@ -41,7 +41,7 @@ namespace DataServices
             {
                 // Level entries are stored encrypted and must be decrypted before the JSON can be
                 // parsed.
-                var item = JsonConvert.DeserializeObject<CrossWordLevel>(OblanixEncryption.Decrypt(levelData.Data, null));
+                var item = JsonConvert.DeserializeObject<CrossWordLevel>(TrixEncryption.Decrypt(levelData.Data, null));
                 foreach (var word in item.WordModelList)
                 {
                     // Letter models are rebuilt from each word after parsing, so any letter data
@@ -182,7 +182,7 @@ namespace DataServices
                 SetTutorialStep(TutorialStep.ThirdStep);
             }
 
-            if (Singleton<GameManager>.Instance.PlayerSaveData.TutorialStep != TutorialStep.None)
+            if (Singleton<GameManager>.Instance.PlayerSaveData.TutorialStep != TutorialStep.Undefined)
                 return Singleton<GameManager>.Instance.PlayerSaveData.TutorialStep;
             
             // A player with no step yet starts at FirstStep, and that start is saved.
@@ -522,8 +522,7 @@ namespace DataServices
         /// <summary>
         /// Allows one wheel spin per 24 hours, measured on time from TimeController and not on the
         /// device clock. The spin time is stored before the callback gets true, so a second call in
-        /// the same window does not get true again. When the time cannot be read, the callback gets
-        /// false.
+        /// the same window gets false. When the time cannot be read, the callback gets false too.
         /// </summary>
         public void GetWheelsFortune(Action<bool> callback)
         {
@@ -537,6 +536,8 @@ namespace DataServices
                         SetWheelsFortune(realTime.Value);
                         callback?.Invoke(true);
                     }
+                    else
+                        callback?.Invoke(false);
                 }
                 else
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using GameplayScripts.Constants;
 using Infrastructure;
 using Models.Constants;
 using OblanixComponents;
@@ -135,6 +134,7 @@ namespace GameplayScripts
                         });
                         // A buy handler is added only to slots above the current level, so a chest
                         // already owned gets no purchase action from this call.
+                        button1.onClick.RemoveListener(OnBuyChestClickEvent1);
                         if (Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel < 1)
                         {
                             button1.onClick.AddListener(OnBuyChestClickEvent1);
@@ -150,6 +150,7 @@ namespace GameplayScripts
                         {
                             ImageChest2.sprite = result;
                         });
+                        button2.onClick.RemoveListener(OnBuyChestClickEvent2);
                         if (Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel < 2)
                         {
                             button2.onClick.AddListener(OnBuyChestClickEvent2);
@@ -165,6 +166,7 @@ namespace GameplayScripts
                         {
                             ImageChest3.sprite = result;
                         });
+                        button3.onClick.RemoveListener(OnBuyChestClickEvent3);
                         if (Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel < 3)
                         {
                             button3.onClick.AddListener(OnBuyChestClickEvent3);

@@ -4,7 +4,7 @@ using System.Linq;
 using Infrastructure;
 using UnityEngine;
 using Utilities;
-using Utilities.OblanixResource;
+using static Utilities.OblanixResource;
 // ReSharper disable UnusedMember.Local
 
 namespace GameplayScripts

@@ -8,7 +8,7 @@ using Models.Constants;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Utilities;
-using Utilities.OblanixResource;
+using static Utilities.OblanixResource;
 using OblanixComponents;
 
 namespace GameplayScripts

@@ -3,7 +3,6 @@ using Controllers;
 using DataServices;
 using DG.Tweening;
 using Infrastructure;
-using MainMenu.Controllers;
 using Menu.Controllers;
 using Messaging.Hub.Providers;
 using Models;
@@ -11,7 +10,7 @@ using Models.Constants;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Utilities;
-using Utilities.OblanixResource;
+using static Utilities.OblanixResource;
 using OblanixComponents;
 
 namespace GameplayScripts
@@ -276,7 +275,7 @@ namespace GameplayScripts
             CoinDataService.Instance.IncreasePlayerCoin(coin, sourceName, needSave);
         }
 
-        public void DecreasePlayerCoin(int coin, string sinkName, bool needSave)
+        public void DecreasePlayerCoin(int coin, string sinkName, bool needSave = false)
         {
             CoinDataService.Instance.DecreasePlayerCoin(coin, sinkName, needSave);
         }

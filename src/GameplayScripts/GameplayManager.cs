@@ -7,6 +7,7 @@ using UnityEngine;
 using Hellmade.Sound;
 using Models;
 using Models.Constants;
+using Constraints = Models.Constraints;
 using Utilities;
 using Controllers;
 using DataServices;
@@ -48,6 +49,9 @@ namespace GameplayScripts
 
         // Tutorial Step 7
         private bool _isFirstTutorialFinished;
+
+        // Set by EndLevel, so a level ends only once.
+        private bool _isLevelEnded;
         
         #endregion
 
@@ -694,7 +698,7 @@ namespace GameplayScripts
                         {
                             // Only the first Word.Length holders get a value here. This branch
                             // never applies the shuffled LettersList.
-                            Letters[i].SetCellValue((Constraints.CellValue) finalWord.Word[i]);
+                            Letters[i].SetCellValue((Constraints.CellValue) finalWord.Word.ReplaceAeKolahdarWithA()[i]);
                         }
                     }
 
@@ -938,6 +942,7 @@ namespace GameplayScripts
             ManageGameItems();
 
             _comboCount = 0;
+            _isLevelEnded = false;
             // This value is reloaded after InitializeScene returns, and StartGame reads it again
             // for the level.
             IsSolvedBefore = false;
@@ -1208,7 +1213,7 @@ namespace GameplayScripts
                 // During tutorial step one, only the tutorial word is accepted. Any other swipe
                 // resets the preview and the line and returns before matching, so no wrong count
                 // or combo change happens.
-                if (stackedChars.Equals(_tutorialWord))
+                if (stackedChars.Equals(_tutorialWord.ReplaceAeKolahdarWithA()))
                 {
                     if (TutorialManager)
                     {
@@ -1231,17 +1236,17 @@ namespace GameplayScripts
                 }
             }
             
-            // Level words are normalised with ReplaceAeKolahdarWithA before a case-insensitive
-            // comparison. Chest words below are compared without that normalisation.
+            // Level and chest words are normalised with ReplaceAeKolahdarWithA before a
+            // case-insensitive comparison.
             var matchWords = WordModels.FirstOrDefault(x => string.Equals(x.Word.ReplaceAeKolahdarWithA(), stackedChars, StringComparison.InvariantCultureIgnoreCase));
 
             if (matchWords != null)
             {
                 // A word found again still runs the solve coroutine. Already-solved cells are
                 // skipped there, so it only replays the end check.
-                if (matchWords.IsSolved)
+                if (!matchWords.IsSolved)
                 {
-                    StartCoroutine(SetWordPreview(WordPreviewState.WordDuplicate));
+                    StartCoroutine(SetWordPreview(WordPreviewState.Correct));
 
                     if (matchWords.IsSpecial)
                     {
@@ -1256,7 +1261,7 @@ namespace GameplayScripts
                 }
                 else
                 {
-                    StartCoroutine(SetWordPreview(WordPreviewState.Correct));
+                    StartCoroutine(SetWordPreview(WordPreviewState.WordDuplicate));
                 }
 
                 if (matchWords.IsVertical)
@@ -1270,7 +1275,7 @@ namespace GameplayScripts
             }
             else
             {
-                var chestWord = Chest.FirstOrDefault(x => string.Equals(x, stackedChars, StringComparison.InvariantCultureIgnoreCase));
+                var chestWord = Chest.FirstOrDefault(x => string.Equals(x.ReplaceAeKolahdarWithA(), stackedChars, StringComparison.InvariantCultureIgnoreCase));
 
                 if (chestWord != null)
                 {
@@ -1529,7 +1534,7 @@ namespace GameplayScripts
                     // words and along columns for horizontal ones. For a horizontal word starting
                     // at column 5, a cell at column 3 gives -2, and Abs turns that into index 2.
                     var difference = word.IsVertical ? crossWordCell.PositionInRow - word.StartPosition.PositionInRow : crossWordCell.PositionInColumn - word.StartPosition.PositionInColumn;
-                    crossWordCell.IsSpecial = word.IsSpecial;
+                    crossWordCell.IsSpecial = crossWordCell.IsSpecial || word.IsSpecial;
                     var letter = word.Letters.FirstOrDefault(x => x.LetterPosition.IsEqual(cellPosition));
                     if (letter != null)
                     {
@@ -1537,11 +1542,17 @@ namespace GameplayScripts
                     }
 
                     crossWordCell.Words.Add(word.Word);
-                    // Where a vertical and a horizontal word cross, both loop passes write
-                    // CellValue, IsSpecial and IsSolved. The word processed last decides the
-                    // values.
+                    // Where a vertical and a horizontal word cross, the word processed last decides
+                    // CellValue; the cell is special or solved if either word makes it so. A cell
+                    // that a swipe or hint solved before the reveal reached it stays solved, saved
+                    // under this word too.
                     crossWordCell.CellValue = (Constraints.CellValue) word.Word[Mathf.Abs(difference)];
-                    crossWordCell.IsSolved = GameDataService.Instance.IsLetterSolvedBefore(word.Word, cellPosition);
+                    if (crossWordCell.IsSolved)
+                    {
+                        GameDataService.Instance.SaveSolvedLetter(word.Word, cellPosition);
+                    }
+
+                    crossWordCell.IsSolved = crossWordCell.IsSolved || GameDataService.Instance.IsLetterSolvedBefore(word.Word, cellPosition);
                 }
 
                 // Empty and non-cell slots are passed without waiting, so the reveal only spends
@@ -1884,6 +1895,12 @@ namespace GameplayScripts
 
         private void EndLevel()
         {
+            if (_isLevelEnded)
+            {
+                return;
+            }
+
+            _isLevelEnded = true;
             try
             {
                 if (GameManager.Instance.IsDailyChallenge)
@@ -1962,6 +1979,7 @@ namespace GameplayScripts
             }
 
             OblanixSoundManager.Instance.StopAllMusic(1.5f);
+            AllowShowNativeButton = false;
 
             if (Hud)
             {

@@ -1,5 +1,4 @@
 using Controllers;
-using Menu.Enums;
 using Menu.ViewModels;
 using Packages.M4u.Scripts.Rallenex;
 using UnityEngine;

@@ -3,7 +3,6 @@ using DataServices;
 using Extensions;
 using GameplayScripts;
 using Infrastructure;
-using Interfaces;
 using Models;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -7,7 +7,6 @@ using Models;
 using Menu.ViewModels;
 using Utilities;
 using UnityEngine;
-using Scenes = Menu.Models.Scenes;
 using UnityEngine.SceneManagement;
 
 namespace Menu.Controllers
@@ -53,7 +52,7 @@ namespace Menu.Controllers
             {
                 // The scene is loaded by the enum member's name, so renaming that member breaks
                 // the load.
-                this._loadSceneAsync = SceneManager.LoadSceneAsync(global::Menu.Models.Scenes.scn_Menu.ToString());
+                this._loadSceneAsync = SceneManager.LoadSceneAsync(Scenes.scn_Menu.ToString());
             }
         }
 

@@ -4,8 +4,6 @@ using JetBrains.Annotations;
 using Menu.Models;
 using Packages.M4u.Scripts.Rallenex;
 using UnityEngine;
-using Firebase;
-using Firebase.RemoteConfig;
 using Menu.ViewModels;
 using Utilities;
 

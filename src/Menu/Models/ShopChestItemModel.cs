@@ -1,4 +1,3 @@
-using ConditionalExpression;
 using Models.Constants;
 using Menu.Controllers;
 using Infrastructure;

@@ -1,4 +1,4 @@
-using Packages.M4u.Scripts.Trixmen;
+using Packages.M4u.Scripts.Rallenex;
 using UnityEngine;
 using Controllers;
 

@@ -2,6 +2,7 @@ namespace Models.Constraints
 {
     public enum CellValue
     {
+        NonCell = -2,
         /// <summary>
         /// Null and Empty sit below every letter's code.
         /// </summary>

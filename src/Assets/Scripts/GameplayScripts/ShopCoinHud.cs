@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.GameResources.Prefabs.GameplayPrefabs.Hud;
 using Controllers;
 using DataServices;
 using Infrastructure;

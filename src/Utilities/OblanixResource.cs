@@ -12,10 +12,10 @@ namespace Utilities
     /// property with an "_async" method that uses the same path, so a path edit has to be made in
     /// both places.
     /// </summary>
-    public class TrixResource
+    public class OblanixResource
     {
         /// <summary>
-        /// Created once, when TrixResource is first touched, and shared by every caller. The lookup
+        /// Created once, when OblanixResource is first touched, and shared by every caller. The lookup
         /// tables below are therefore built only once per run.
         /// </summary>
         public static TrixSprite Sprites { get; } = new TrixSprite();

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+namespace GameplayScripts
+{
+    /// <summary>
+    /// The letter ring of a letter count. Its holders are its LetterDataHolder children.
+    /// </summary>
+    public class LettersRing : MonoBehaviour
+    {
+        #region Serialized Fields
+
+        [SerializeField] private int _capacity;
+        [SerializeField] private Animator _animator;
+        [SerializeField] private Line _line;
+
+        #endregion
+
+        #region Properties
+
+        public int Capacity
+        {
+            get => _capacity;
+            set => _capacity = value;
+        }
+
+        public Animator Animator
+        {
+            get => _animator;
+            set => _animator = value;
+        }
+
+        public Line Line
+        {
+            get => _line;
+            set => _line = value;
+        }
+
+        #endregion
+
+        public void EnableAnimator()
+        {
+            if (!Animator)
+            {
+                Animator = GetComponent<Animator>();
+            }
+
+            if (Animator)
+            {
+                Animator.enabled = true;
+            }
+        }
+
+        public void ShowAnimation()
+        {
+            if (Animator)
+            {
+                Animator.SetTrigger("ShowRing");
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models
+{
+    public class ChapterLevel
+    {
+        public int ChapterNumber { get; set; }
+
+        public int LevelNumber { get; set; }
+    }
+}
