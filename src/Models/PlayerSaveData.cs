@@ -32,7 +32,10 @@ namespace Models
 
         public List<ChapterLevel> CompletedLevels { get; set; } = new();
 
-        public int LastSolvedChapterNumber { get; set; }
+        /// <summary>
+        /// The chapter the player has reached: chapter N opens once this is at least N.
+        /// </summary>
+        public int LastSolvedChapterNumber { get; set; } = 1;
 
         public List<PlayerDailyChallenge> PlayerDailyChallenges { get; set; } = new();
 

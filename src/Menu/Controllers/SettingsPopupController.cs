@@ -34,6 +34,14 @@ namespace Menu.Controllers
         public void SwitchMusic()
         {
             Singleton<OblanixSoundManager>.Instance.MusicOn = !MusicOn;
+            // Turning music off stopped the menu music; turning it on starts it again.
+            if (MusicOn)
+            {
+                OblanixResource.AudioClips.mainMenu_async(mainMenu =>
+                {
+                    if (mainMenu) Singleton<OblanixSoundManager>.Instance.StartPlay(mainMenu, Hellmade.Sound.Audio.AudioType.Music, true, 0.6f, null, null);
+                });
+            }
         }
 
         public void SwitchSound()

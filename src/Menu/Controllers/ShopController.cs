@@ -4,6 +4,7 @@ using JetBrains.Annotations;
 using Menu.Models;
 using Packages.M4u.Scripts.Rallenex;
 using UnityEngine;
+using Firebase;
 using Menu.ViewModels;
 using Utilities;
 

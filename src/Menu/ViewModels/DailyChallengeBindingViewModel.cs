@@ -457,9 +457,7 @@ namespace Menu.ViewModels
             BronzeBadgeClaimable = false;
             
             Singleton<CoinDataService>.Instance.IncreasePlayerCoin(150, "BronzeMedal", false);
-            // The claim is stored against CurrentYear and CurrentMonth, while claimability was
-            // computed for the displayed Year and Month.
-            Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.CurrentYear, Calendar.CurrentMonth, 1); // Claim Bronze
+            Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.Year, Calendar.Month, 1); // Claim Bronze
             
             OblanixResource.GameObjects.CoinsEffect_async(result =>
             {
@@ -476,7 +474,7 @@ namespace Menu.ViewModels
             SilverBadgeClaimable = false;
             
             Singleton<CoinDataService>.Instance.IncreasePlayerCoin(250, "SilverMedal", false);
-            Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.CurrentYear, Calendar.CurrentMonth, 2); // Claim Silver
+            Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.Year, Calendar.Month, 2); // Claim Silver
             
             OblanixResource.GameObjects.CoinsEffect_async(result =>
             {
@@ -491,7 +489,7 @@ namespace Menu.ViewModels
             GoldBadgeClaimable = false;
             
             Singleton<CoinDataService>.Instance.IncreasePlayerCoin(350, "GoldMedal", false);
-            Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.CurrentYear, Calendar.CurrentMonth, 3); // Claim Gold
+            Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.Year, Calendar.Month, 3); // Claim Gold
             
             OblanixResource.GameObjects.CoinsEffect_async(result =>
             {
