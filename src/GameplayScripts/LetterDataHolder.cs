@@ -41,7 +41,7 @@ namespace GameplayScripts
 
         public GameplayManager GameplayManager
         {
-            get => _gameplayManager ? _gameplayManager : _gameplayManager = FindObjectOfType<GameplayManager>();
+            get => _gameplayManager;
             set => _gameplayManager = value;
         }
 

@@ -39,11 +39,6 @@ namespace GameplayScripts
 
         public void EnableAnimator()
         {
-            if (!Animator)
-            {
-                Animator = GetComponent<Animator>();
-            }
-
             if (Animator)
             {
                 Animator.enabled = true;

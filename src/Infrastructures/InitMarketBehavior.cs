@@ -3,8 +3,7 @@ using UnityEngine;
 namespace Infrastructures
 {
     /// <summary>
-    /// Holds the market's package data set for the whole game. A data set set in the inspector
-    /// takes priority; the "Packages" resource is loaded only when none is set.
+    /// Holds the market's package data set, set in the inspector, for the whole game.
     /// </summary>
     public class InitMarketBehavior : MonoBehaviour
     {
@@ -18,8 +17,6 @@ namespace Infrastructures
         {
             Instance = this;
             DontDestroyOnLoad(gameObject);
-            if (!_packageDataSet)
-                _packageDataSet = Resources.Load<PackageDataSet>("Packages");
         }
     }
 }

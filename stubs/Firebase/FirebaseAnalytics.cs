@@ -25,11 +25,6 @@ namespace Firebase.Analytics
 
     public static class FirebaseAnalytics
     {
-        public static void LogEvent(string name)
-        {
-            LogEvent(name, new Parameter[0]);
-        }
-
         public static void LogEvent(string name, params Parameter[] parameters)
         {
             Debug.Log("Analytics event " + name + " " + string.Join(", ", (object[])parameters));

@@ -7,12 +7,10 @@ namespace HutongGames.PlayMaker
 {
     public class Fsm
     {
-        /// <summary>The GameObject that owns the machine.</summary>
-        public GameObject GameObject { get; set; }
-
+        /// <summary>No machine runs here, so none has an owner.</summary>
         public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
         {
-            return ownerDefault == null ? null : GameObject;
+            return null;
         }
     }
 

@@ -22,8 +22,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
 
-        public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
-
         public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
 
         public T GetComponentInChildren<T>(bool includeInactive) => _gameObject.GetComponentInChildren<T>(includeInactive);
@@ -91,20 +89,7 @@ namespace UnityEngine
             return result is IEnumerator routine ? StartCoroutine(routine) : null;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine._done = true;
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Lifecycle.Coroutines.ForEach(c => c._done |= ReferenceEquals(c._owner, this) && c._routine == routine);
-        }
-
-        public void StopAllCoroutines()
+        internal void StopAllCoroutines()
         {
             Lifecycle.Coroutines.ForEach(c => c._done |= ReferenceEquals(c._owner, this));
         }
@@ -128,7 +113,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour _owner;
-        internal readonly IEnumerator _routine;
         private readonly System.Collections.Generic.Stack<IEnumerator> _stack = new System.Collections.Generic.Stack<IEnumerator>();
         private object _wait;
         private int _frame;
@@ -138,7 +122,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             _owner = owner;
-            _routine = routine;
             _stack.Push(routine);
         }
 

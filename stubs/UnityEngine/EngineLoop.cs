@@ -112,8 +112,6 @@ namespace UnityEngine
     {
         internal static double _time;
 
-        public static float time => (float) _time;
-
         public static float deltaTime => EngineLoop.FixedStep;
 
         public static int frameCount { get; internal set; }

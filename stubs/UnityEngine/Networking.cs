@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; }
+        internal bool isDone { get; set; }
     }
 }
 
@@ -48,18 +48,14 @@ namespace UnityEngine.Networking
         private static readonly HttpClient Client = new HttpClient();
         private readonly List<KeyValuePair<string, string>> _requestHeaders = new List<KeyValuePair<string, string>>();
         private readonly Dictionary<string, string> _responseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly string _url;
+        private readonly string _method;
 
         public UnityWebRequest(string url, string method)
         {
-            this.url = url;
-            this.method = method;
+            _url = url;
+            _method = method;
         }
-
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() };
-
-        public string url { get; set; }
-
-        public string method { get; set; }
 
         public UploadHandler uploadHandler { get; set; }
 
@@ -71,8 +67,6 @@ namespace UnityEngine.Networking
 
         public string error { get; private set; }
 
-        public long responseCode { get; private set; }
-
         public void SetRequestHeader(string name, string value) => _requestHeaders.Add(new KeyValuePair<string, string>(name, value));
 
         public string GetResponseHeader(string name) => _responseHeaders.TryGetValue(name, out var value) ? value : null;
@@ -80,7 +74,7 @@ namespace UnityEngine.Networking
         /// <summary>Sends the request and waits for the answer; the operation is done when this returns.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var request = new HttpRequestMessage(new HttpMethod(method), url);
+            var request = new HttpRequestMessage(new HttpMethod(_method), _url);
             if (uploadHandler?.data != null)
             {
                 request.Content = new ByteArrayContent(uploadHandler.data);
@@ -96,7 +90,6 @@ namespace UnityEngine.Networking
             {
                 using (var response = Client.Send(request))
                 {
-                    responseCode = (long) response.StatusCode;
                     foreach (var header in response.Headers)
                     {
                         _responseHeaders[header.Key] = string.Join(", ", header.Value);
@@ -110,10 +103,10 @@ namespace UnityEngine.Networking
                     {
                         downloadHandler.data = body;
                     }
-                    if (responseCode >= 400)
+                    if ((int) response.StatusCode >= 400)
                     {
                         isHttpError = true;
-                        error = $"HTTP/1.1 {responseCode} {response.ReasonPhrase}";
+                        error = $"HTTP/1.1 {(int) response.StatusCode} {response.ReasonPhrase}";
                     }
                 }
             }

@@ -28,9 +28,8 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => (T) Load(path, typeof(T));
 
-        public static Object Load(string path, Type systemTypeInstance)
+        private static Object Load(string path, Type type)
         {
-            var type = systemTypeInstance;
             if (Loaded.TryGetValue((type, path), out var cached) && cached)
             {
                 return cached;

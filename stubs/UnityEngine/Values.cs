@@ -37,10 +37,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
 
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-
-        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     }
 
     [Serializable]
@@ -64,8 +60,6 @@ namespace UnityEngine
         }
 
         public static Color white => new Color(1, 1, 1, 1);
-
-        public static Color clear => new Color(0, 0, 0, 0);
     }
 
     [Serializable]

@@ -24,8 +24,6 @@ namespace Menu.ViewModels
         private readonly OblanixProp<Sprite> _rewardImage = new OblanixProp<Sprite>();
         private readonly OblanixProp<int> _rewardCount = new OblanixProp<int>();
 
-        private bool _isSpun;
-
         #endregion
 
         #region Binding Properties
@@ -70,7 +68,6 @@ namespace Menu.ViewModels
 
             // GameDataService saved the day's spin before this screen was shown; each show allows
             // one spin.
-            _isSpun = false;
             IsSpinning = false;
             ShowReward = false;
         }
@@ -132,9 +129,9 @@ namespace Menu.ViewModels
 
         public void OnSpinButtonClickEvent()
         {
-            if (_isSpun) return;
+            // Spinning, or its reward shown: this show's spin is used.
+            if (IsSpinning || ShowReward) return;
 
-            _isSpun = true;
             StartCoroutine(Spin());
         }
 

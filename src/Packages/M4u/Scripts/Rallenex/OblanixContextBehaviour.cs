@@ -35,6 +35,7 @@ namespace Packages.M4u.Scripts.Rallenex
         /// </summary>
         protected virtual void Start()
         {
+            var all = GetComponentsInChildren<Component>(true);
             foreach (var property in typeof(TViewModel).GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (!property.CanWrite || !typeof(Component).IsAssignableFrom(property.PropertyType) ||
@@ -43,7 +44,7 @@ namespace Packages.M4u.Scripts.Rallenex
                     continue;
                 }
 
-                var components = GetComponentsInChildren<Component>(true).Where(property.PropertyType.IsInstanceOfType).ToList();
+                var components = all.Where(property.PropertyType.IsInstanceOfType).ToList();
                 var component = components.FirstOrDefault(c => c.gameObject.name == property.Name) ?? components.FirstOrDefault();
                 if (component)
                 {
