@@ -86,6 +86,7 @@ namespace Play
             Add<DailyChallengeDataService>(root, nameof(DailyChallengeDataService));
             Add<PurchaseController>(root, nameof(PurchaseController));
             Add<GooglePlayController>(root, nameof(GooglePlayController));
+            Add<SetFPS>(root, nameof(SetFPS));
         }
 
         #endregion

@@ -76,7 +76,7 @@ namespace Play
                     settle = Tap(int.Parse(args[0]), int.Parse(args[1]), output);
                     break;
                 case "back":
-                    GameManager.Instance.OnBackKey();
+                    Input.PressKey(KeyCode.Escape);
                     settle = true;
                     break;
                 case "wait" when args.Length > 0:

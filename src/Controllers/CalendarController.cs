@@ -97,9 +97,9 @@ namespace Controllers
                         
                         calendarCell.DayNumber.text = dayNumber.ToString();
 
-                        // Highlights only the selected day, and only while the shown month and
-                        // year are the current ones.
-                        calendarCell.CellBackground.enabled = dayNumber == Day && Month == CurrentMonth && Year == CurrentYear;
+                        // Highlights only today, and only while the shown month and year are the
+                        // current ones.
+                        calendarCell.CellBackground.enabled = dayNumber == CurrentDay && Month == CurrentMonth && Year == CurrentYear;
                         
                         // Days with no solved challenge get zero stars.
                         var solvedChallenge = dailyChallenges.FirstOrDefault(x => x.Day == dayNumber && x.Solved);

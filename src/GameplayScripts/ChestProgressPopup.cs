@@ -121,11 +121,11 @@ namespace GameplayScripts
                 {
                     if (chestItem == 1)
                     {
-                        var button1 = ChestItem1.GetComponentInChildren<OblanixButton>();
+                        var button1 = ChestItem1.GetComponentInChildren<OblanixButton>(true);
                         // A slot counts as bought when ChestLevel is at least its slot number.
                         // Otherwise the cost uses group separators from the current culture, e.g.
                         // 25000 → "25,000".
-                        button1.GetComponentInChildren<OblanixText>().text = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= 1 ? "خریداری شده" : $"{item.Cost:N0} تومان";
+                        button1.GetComponentInChildren<OblanixText>(true).text = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= 1 ? "خریداری شده" : $"{item.Cost:N0} تومان";
                         TextCapacity1.text = $" گنجایش {item.Capacity:N0} کلمه";
                         TextReward1.text = $"هر کلمه {item.EachWordPrize:N0} سکه";
                         Utilities.OblanixResource.Sprites.GetByEnum(PocketsSprite.spr_Pocket1, string.Empty, result =>
@@ -142,9 +142,9 @@ namespace GameplayScripts
                     }
                     if (chestItem == 2)
                     {
-                        var button2 = ChestItem2.GetComponentInChildren<OblanixButton>();
+                        var button2 = ChestItem2.GetComponentInChildren<OblanixButton>(true);
                         TextReward2.text = $"هر کلمه {item.EachWordPrize:N0} سکه";
-                        button2.GetComponentInChildren<OblanixText>().text = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= 2 ? "خریداری شده" : $"{item.Cost:N0} تومان";
+                        button2.GetComponentInChildren<OblanixText>(true).text = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= 2 ? "خریداری شده" : $"{item.Cost:N0} تومان";
                         TextCapacity2.text = $" گنجایش {item.Capacity:N0} کلمه";
                         Utilities.OblanixResource.Sprites.GetByEnum(PocketsSprite.spr_Pocket2, string.Empty, result =>
                         {
@@ -158,9 +158,9 @@ namespace GameplayScripts
                     }
                     if (chestItem == 3)
                     {
-                        var button3 = ChestItem3.GetComponentInChildren<OblanixButton>();
+                        var button3 = ChestItem3.GetComponentInChildren<OblanixButton>(true);
                         TextReward3.text = $"هر کلمه {item.EachWordPrize:N0} سکه";
-                        button3.GetComponentInChildren<OblanixText>().text = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= 3 ? "خریداری شده" : $"{item.Cost:N0} تومان";
+                        button3.GetComponentInChildren<OblanixText>(true).text = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= 3 ? "خریداری شده" : $"{item.Cost:N0} تومان";
                         TextCapacity3.text = $" گنجایش {item.Capacity:N0} کلمه";
                         Utilities.OblanixResource.Sprites.GetByEnum(PocketsSprite.spr_Pocket3, string.Empty, result =>
                         {

@@ -97,6 +97,17 @@ namespace Infrastructure
             });
         }
 
+        /// <summary>
+        /// The Android back key arrives as Escape.
+        /// </summary>
+        private void Update()
+        {
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                OnBackKey();
+            }
+        }
+
         #endregion
 
         #region methods

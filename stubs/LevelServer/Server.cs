@@ -45,17 +45,29 @@ namespace LevelServer
                     return; // stopped
                 }
 
-                var request = context.Request;
-                var found = request.HttpMethod == "POST" && request.Url.AbsolutePath == "/api/LevelData/GetData";
-                var body = Encoding.UTF8.GetBytes(found ? TrixEncryption.HeaderEncrypt(_levels, null) : string.Empty);
-                var response = context.Response;
-                response.Headers["Date"] = DateTime.UtcNow.ToString("r");
-                response.StatusCode = found ? 200 : 404;
-                response.ContentType = "text/plain; charset=utf-8";
-                response.ContentLength64 = body.Length;
-                response.OutputStream.Write(body);
-                response.Close();
+                try
+                {
+                    Answer(context);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The listener has answered it already, e.g. 411 to a POST with no body.
+                }
             }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            var request = context.Request;
+            var found = request.HttpMethod == "POST" && request.Url.AbsolutePath == "/api/LevelData/GetData";
+            var body = Encoding.UTF8.GetBytes(found ? TrixEncryption.HeaderEncrypt(_levels, null) : string.Empty);
+            var response = context.Response;
+            response.Headers["Date"] = DateTime.UtcNow.ToString("r");
+            response.StatusCode = found ? 200 : 404;
+            response.ContentType = "text/plain; charset=utf-8";
+            response.ContentLength64 = body.Length;
+            response.OutputStream.Write(body);
+            response.Close();
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Input, Physics2D, Camera.main's ray): reports the taps and pointer events the start delivers.
+// Stand-in for the Unity engine (Input, KeyCode, Physics2D, Camera.main's ray): reports the taps, keys and pointer events the start delivers.
 namespace UnityEngine
 {
     public static class Input
@@ -6,10 +6,17 @@ namespace UnityEngine
         private static Transform _next;
         private static Transform _current;
         private static GameObject _pressed;
+        private static KeyCode? _nextKey;
+        private static KeyCode? _currentKey;
 
         public static Vector3 mousePosition => Vector3.zero;
 
         public static bool GetMouseButtonDown(int button) => button == 0 && _current != null;
+
+        public static bool GetKeyDown(KeyCode key) => _currentKey == key;
+
+        /// <summary>During the next frame GetKeyDown(key) is true.</summary>
+        public static void PressKey(KeyCode key) => _nextKey = key;
 
         /// <summary>During the next frame GetMouseButtonDown(0) is true and Physics2D.Raycast hits target.</summary>
         public static void Tap(Transform target) => _next = target;
@@ -48,15 +55,27 @@ namespace UnityEngine
         {
             _current = _next;
             _next = null;
+            _currentKey = _nextKey;
+            _nextKey = null;
         }
 
-        internal static void EndFrame() => _current = null;
+        internal static void EndFrame()
+        {
+            _current = null;
+            _currentKey = null;
+        }
 
         internal static void Reset()
         {
             _next = _current = null;
+            _nextKey = _currentKey = null;
             _pressed = null;
         }
+    }
+
+    public enum KeyCode
+    {
+        Escape
     }
 
     public static class Physics2D

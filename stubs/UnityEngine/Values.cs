@@ -90,7 +90,8 @@ namespace UnityEngine
     public static class Random
     {
         private const int Seed = 1;
-        private static System.Random _random = new System.Random(Seed);
+        // Seeded differently each start, as in Unity; EngineLoop.Reset sets the fixed seed for tests.
+        private static System.Random _random = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? _random.Next(minInclusive, maxExclusive) : minInclusive;
 

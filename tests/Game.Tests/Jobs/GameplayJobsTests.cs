@@ -146,8 +146,10 @@ namespace Game.Tests.Jobs
             using var game = new TestGame();
             Open(1, 4, x => x.CurrentChestWordsCount = 10);
 
-            var screen = Do("click ChestButton", "screen");
+            Do("click ChestButton", "click ButtonShowChestItem", "click CloseButton");
+            var screen = Do("click ChestButton", "click ButtonShowChestItem", "screen");
             Assert.Contains("panels: ChestProgressPopup", screen);
+            Assert.Contains("BuyChest3Button", screen);
             Assert.Contains("ProgressText=10 / 10", screen);
             screen = Do("click ClaimButton", "screen");
             Assert.Contains("coins 1050", screen);

@@ -74,6 +74,8 @@ namespace Game.Tests.Rules
             calendar.CalculateCalendar(Persian.ToDateTime(1402, 6, 31, 0, 0, 0, 0), true, Assert.True);
             calendar.OnNextMonthClick(Assert.True);
             Assert.Equal((1402, 7, 30), (calendar.Year, calendar.Month, calendar.Day));
+            calendar.OnPreviousMonthClick(Assert.True);
+            Assert.Equal(new[] { "31" }, calendar.CalendarCells.Where(x => x.CellBackground.enabled && x.CellContainer.gameObject.activeSelf).Select(x => x.DayNumber.text));
             calendar.CalculateCalendar(Persian.ToDateTime(1402, 11, 30, 0, 0, 0, 0), false, Assert.True);
             calendar.OnNextMonthClick(Assert.True);
             Assert.Equal((1402, 12, 29), (calendar.Year, calendar.Month, calendar.Day));
