@@ -198,21 +198,26 @@ namespace Play
 
         #region screen
 
-        /// <summary>The scene, coins, shown views and open popups with their values, and in gameplay the grid, ring, panels, buttons and texts.</summary>
+        /// <summary>
+        /// The scene, coins, shown views and open popups with their values and what click takes on
+        /// them (on views only while no popup is open), and in gameplay the grid, ring, panels,
+        /// buttons and texts.
+        /// </summary>
         private static string Screen()
         {
             var text = new StringBuilder();
             var scene = SceneManager.GetActiveScene().name;
+            var popups = Popups();
             text.AppendLine($"scene {scene} | coins {GameManager.Instance.PlayerSaveData?.PlayerCoin}");
             foreach (var view in ShownViews())
             {
-                text.AppendLine($"view {view.name}: {Props(view)}".TrimEnd());
+                text.AppendLine($"view {view.name}: {Shown(view, popups.Count == 0)}".TrimEnd());
                 Calendar(view, text);
                 foreach (var list in Lists(view))
                 {
                     for (var i = 0; i < list.Count; i++)
                     {
-                        text.AppendLine($"  {list[i].GetType().Name.Replace("BindingViewModel", string.Empty)} {i + 1}: {Props(list[i])}");
+                        text.AppendLine($"  {list[i].GetType().Name.Replace("BindingViewModel", string.Empty)} {i + 1}: {Shown(list[i], popups.Count == 0)}");
                     }
                 }
             }
@@ -222,10 +227,10 @@ namespace Play
                 Gameplay(text);
             }
 
-            foreach (var popup in Popups())
+            foreach (var popup in popups)
             {
                 text.AppendLine($"popup {popup.name.Replace("(Clone)", string.Empty)}: " +
-                                string.Join(" ", popup.GetComponentsInChildren<ViewModelBase>().Select(Props)));
+                                string.Join(" ", popup.GetComponentsInChildren<ViewModelBase>().Select(x => Shown(x, true))));
             }
 
             return text.ToString();
@@ -315,6 +320,18 @@ namespace Play
         {
             var crossWord = Object.FindObjectsOfType<CrossWord>().FirstOrDefault();
             return crossWord ? crossWord.GetComponentsInChildren<CrossWordCell>().ToList() : new List<CrossWordCell>();
+        }
+
+        /// <summary>A view model's values, then "| click:" and the names click takes on it: its On...ClickEvent methods and the active buttons under it.</summary>
+        private static string Shown(ViewModelBase viewModel, bool clickable)
+        {
+            var names = viewModel.GetType().GetMethods()
+                .Where(x => clickable && x.Name.StartsWith("On") && x.Name.EndsWith("ClickEvent") && x.GetParameters().Length == 0)
+                .Select(x => x.Name.Substring(2, x.Name.Length - "OnClickEvent".Length))
+                .Concat(viewModel.GetComponentsInChildren<Button>().Where(x => clickable && x.interactable).Select(x => x.name))
+                .ToList();
+            var props = Props(viewModel);
+            return names.Count == 0 ? props : $"{props}{(props.Length == 0 ? string.Empty : " ")}| click: {string.Join(" ", names)}";
         }
 
         /// <summary>The OblanixProp values of a view model, by property name: true flags, set values, sprite names.</summary>
