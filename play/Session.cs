@@ -325,12 +325,17 @@ namespace Play
         /// <summary>A view model's values, then "| click:" and the names click takes on it: its On...ClickEvent methods and the active buttons under it.</summary>
         private static string Shown(ViewModelBase viewModel, bool clickable)
         {
-            var names = viewModel.GetType().GetMethods()
-                .Where(x => clickable && x.Name.StartsWith("On") && x.Name.EndsWith("ClickEvent") && x.GetParameters().Length == 0)
-                .Select(x => x.Name.Substring(2, x.Name.Length - "OnClickEvent".Length))
-                .Concat(viewModel.GetComponentsInChildren<Button>().Where(x => clickable && x.interactable).Select(x => x.name))
-                .ToList();
             var props = Props(viewModel);
+            if (!clickable)
+            {
+                return props;
+            }
+
+            var names = viewModel.GetType().GetMethods()
+                .Where(x => x.Name.StartsWith("On") && x.Name.EndsWith("ClickEvent") && x.GetParameters().Length == 0)
+                .Select(x => x.Name.Substring(2, x.Name.Length - "OnClickEvent".Length))
+                .Concat(viewModel.GetComponentsInChildren<Button>().Where(x => x.interactable).Select(x => x.name))
+                .ToList();
             return names.Count == 0 ? props : $"{props}{(props.Length == 0 ? string.Empty : " ")}| click: {string.Join(" ", names)}";
         }
 
