@@ -138,7 +138,6 @@ namespace Play
             var ring = Make.Add<LettersRing>(parent, "LettersRing" + count);
             ring.Capacity = count;
             ring.Animator = ring.gameObject.AddComponent<Animator>();
-            ring.Line = Make.Add<Line>(ring.transform, "Line", false);
             for (var i = 0; i < count; i++)
             {
                 var holder = Make.Add<LetterDataHolder>(ring.transform, "Holder" + i);

@@ -108,7 +108,6 @@ namespace GameplayScripts
                 // Back over the previous holder: the last one leaves the word.
                 stack.Peek().IsInStack = false;
                 GameplayManager.PopLetter();
-                DrawLine();
             }
         }
 
@@ -117,7 +116,6 @@ namespace GameplayScripts
             if (GameplayManager.ScoresHolder.Count > 0)
             {
                 GameplayManager.CheckForScore();
-                DrawLine();
             }
         }
 
@@ -127,16 +125,6 @@ namespace GameplayScripts
         {
             IsInStack = true;
             GameplayManager.PushLetter(this);
-            DrawLine();
-        }
-
-        private void DrawLine()
-        {
-            var ring = GetComponentInParent<LettersRing>();
-            if (ring && ring.Line)
-            {
-                ring.Line.Join(GameplayManager.ScoresHolder.Reverse());
-            }
         }
     }
 }

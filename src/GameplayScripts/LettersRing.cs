@@ -11,7 +11,6 @@ namespace GameplayScripts
 
         [SerializeField] private int _capacity;
         [SerializeField] private Animator _animator;
-        [SerializeField] private Line _line;
 
         #endregion
 
@@ -27,12 +26,6 @@ namespace GameplayScripts
         {
             get => _animator;
             set => _animator = value;
-        }
-
-        public Line Line
-        {
-            get => _line;
-            set => _line = value;
         }
 
         #endregion
