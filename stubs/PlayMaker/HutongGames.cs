@@ -7,15 +7,25 @@ namespace HutongGames.PlayMaker
 {
     public class Fsm
     {
-        /// <summary>No machine runs here, so none has an owner.</summary>
+        /// <summary>The GameObject the machine runs on.</summary>
+        public GameObject Owner { get; set; }
+
+        /// <summary>The GameObject that the owner default names, else the machine's owner; none without an owner default.</summary>
         public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
         {
-            return null;
+            if (ownerDefault == null)
+            {
+                return null;
+            }
+
+            return ownerDefault.GameObject ? ownerDefault.GameObject : Owner;
         }
     }
 
     public class FsmOwnerDefault
     {
+        /// <summary>The GameObject named; none stands for the machine's owner.</summary>
+        public GameObject GameObject { get; set; }
     }
 
     public class FsmBool
