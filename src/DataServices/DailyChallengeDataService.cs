@@ -284,7 +284,7 @@ namespace DataServices
         private IEnumerator DownloadLevels(int year, int month, Action<bool, string> callback)
         {
             Debug.LogWarning("Start Downloading Daily Challenge Data");
-            var www = new UnityWebRequest(StaticValues.LevelServerAddress + "/api/LevelData/GetData", "POST");
+            using var www = new UnityWebRequest(StaticValues.LevelServerAddress + "/api/LevelData/GetData", "POST");
             var jsonObject=new {Month = month, Year = year};
             var serializedObject = JsonConvert.SerializeObject(jsonObject);
             var bodyRaw = Encoding.UTF8.GetBytes(serializedObject);

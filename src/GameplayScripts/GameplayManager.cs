@@ -943,9 +943,9 @@ namespace GameplayScripts
 
             _comboCount = 0;
             _isLevelEnded = false;
-            // This value is reloaded after InitializeScene returns, and StartGame reads it again
-            // for the level.
-            IsSolvedBefore = false;
+            // Read here for the start-level analytics below; StartGame reads it again for the
+            // level.
+            IsSolvedBefore = GameDataService.Instance.IsCurrentLevelSolved();
             IsAdvancedHintActivated = false;
             SimpleHintButton.interactable = true;
             MultiHintButton.interactable = true;

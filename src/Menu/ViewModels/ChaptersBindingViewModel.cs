@@ -14,6 +14,8 @@ namespace Menu.ViewModels
 {
 	public class ChaptersBindingViewModel : OblanixViewModel<ChaptersController>
 	{
+		// Set while the levels view is being opened, and cleared when the map is shown again.
+		private bool _isOpeningLevels;
 		private readonly OblanixProp<bool> _showTutorialHand = new OblanixProp<bool>{};
 		private readonly OblanixProp<Animator> _mapAnimator = new OblanixProp<Animator>{};
 		private readonly OblanixProp<ScrollRect> _mapScroll = new OblanixProp<ScrollRect>{};
@@ -432,6 +434,7 @@ namespace Menu.ViewModels
 
 			if (shown)
 			{
+				_isOpeningLevels = false;
 				// The tutorial hand appears only while the tutorial is at its first step. It is
 				// recomputed each time the map is shown.
 				ShowTutorialHand = Singleton<GameDataService>.Instance.GetTutorialStep() == TutorialStep.FirstStep;
@@ -607,11 +610,13 @@ namespace Menu.ViewModels
 		/// <summary>
 		/// Clears the highlights, plays the closing sound and animation, then waits 1.35 seconds
 		/// before opening the levels view. Shortening the wait cuts off the CloseMap animation. The
-		/// selected chapter is read from GameManager only after the wait, so it must not change in
-		/// between.
+		/// selected chapter is read from GameManager only after the wait, so a tap on another chapter
+		/// in between picks the chapter that opens, and starts no second opening.
 		/// </summary>
 		IEnumerator ShowLevelViewModel()
 		{
+			if (_isOpeningLevels) yield break;
+			_isOpeningLevels = true;
 			FirstFlagGlow = false;
 			SecondFlagGlow = false;
 			ThirdFlagGlow = false;
@@ -657,8 +662,7 @@ namespace Menu.ViewModels
 		/// </summary>
 		public void OnFirstChapterClickEvent()
 		{
-			// A chapter opens only once the current chapter number has reached it. Nothing
-			// prevents repeated taps from starting more than one coroutine.
+			// A chapter opens only once the current chapter number has reached it.
 			if (Singleton<GameDataService>.Instance.GetLastSolvedChapterNumber() >= 1)
 			{
 				Singleton<GameManager>.Instance.SelectedChapterNumber = 1;

@@ -458,6 +458,7 @@ namespace Menu.ViewModels
             
             Singleton<CoinDataService>.Instance.IncreasePlayerCoin(150, "BronzeMedal", false);
             Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.Year, Calendar.Month, 1); // Claim Bronze
+            SilverBadgeClaimable = SilverBadgeActivated;
             
             OblanixResource.GameObjects.CoinsEffect_async(result =>
             {
@@ -475,6 +476,7 @@ namespace Menu.ViewModels
             
             Singleton<CoinDataService>.Instance.IncreasePlayerCoin(250, "SilverMedal", false);
             Singleton<DailyChallengeDataService>.Instance.SetClaimedBadgeNumber(Calendar.Year, Calendar.Month, 2); // Claim Silver
+            GoldBadgeClaimable = GoldBadgeActivated;
             
             OblanixResource.GameObjects.CoinsEffect_async(result =>
             {

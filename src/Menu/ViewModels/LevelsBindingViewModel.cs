@@ -26,6 +26,9 @@ namespace Menu.ViewModels
         
         private readonly OblanixProp<string> _chapterName = new OblanixProp<string>();
 
+        // Set while going back to the chapters view, and cleared when this view is shown again.
+        private bool _isGoingBack;
+
         private readonly OblanixProp<List<LevelItemBindingViewModel>> _levelList =
             new OblanixProp<List<LevelItemBindingViewModel>>(new List<LevelItemBindingViewModel>());
 
@@ -80,6 +83,7 @@ namespace Menu.ViewModels
         private void OnIsShownChanged(bool shown, object data)
         {
             if (!shown) return;
+            _isGoingBack = false;
             
             // Tutorial FirstStep shows the first hand and ThirdStep the second; every other step
             // hides both.
@@ -115,6 +119,8 @@ namespace Menu.ViewModels
 
         private IEnumerator ShowChaptersViewModel()
         {
+            if (_isGoingBack) yield break;
+            _isGoingBack = true;
             if(LevelsAnimator) LevelsAnimator.SetTrigger("Back");
             // Waits 0.8 s so the Back animation can play before the view changes; changing the
             // clip length means changing this delay too.

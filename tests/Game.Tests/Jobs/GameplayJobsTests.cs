@@ -151,6 +151,8 @@ namespace Game.Tests.Jobs
             Assert.Contains("panels: ChestProgressPopup", screen);
             Assert.Contains("BuyChest3Button", screen);
             Assert.Contains("ProgressText=10 / 10", screen);
+            Assert.Single(Do("click BuyChest1Button", "screen").Split('\n'), x => x.StartsWith("popup pre_InfoPopup"));
+            Do("click ConfirmButton");
             screen = Do("click ClaimButton", "screen");
             Assert.Contains("coins 1050", screen);
             Assert.DoesNotContain("ChestProgressPopup", screen);

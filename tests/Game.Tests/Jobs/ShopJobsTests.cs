@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DataServices;
 using Infrastructure;
 using Infrastructures;
 using UnityEngine;
@@ -72,6 +73,10 @@ namespace Game.Tests.Jobs
             var after = Player();
             Assert.True(after.PlayerCoin + after.SimpleHint + after.MultiHint + after.AdvanceHint > sum);
             Assert.True(DateTime.Now - after.WheelsFortune < TimeSpan.FromMinutes(5));
+            bool? again = null;
+            GameDataService.Instance.GetWheelsFortune(x => again = x);
+            Do("wait 1");
+            Assert.False(again);
             EngineLoop.Reset();
             Assert.Contains("view MainMenu", Start());
         }
