@@ -114,12 +114,12 @@ namespace GameplayScripts
         /// </summary>
         private void InitChestsItems()
         {
-            int chestItem = 1;
+            int slotNumber = 1;
             var chestList = Singleton<DataServices.ShopDataService>.Instance.GetStoreChestItems();
             {
                 foreach (var item in chestList)
                 {
-                    if (chestItem == 1)
+                    if (slotNumber == 1)
                     {
                         var button1 = ChestItem1.GetComponentInChildren<OblanixButton>(true);
                         // A slot counts as bought when ChestLevel is at least its slot number.
@@ -140,7 +140,7 @@ namespace GameplayScripts
                             button1.onClick.AddListener(OnBuyChestClickEvent1);
                         }
                     }
-                    if (chestItem == 2)
+                    if (slotNumber == 2)
                     {
                         var button2 = ChestItem2.GetComponentInChildren<OblanixButton>(true);
                         TextReward2.text = $"هر کلمه {item.EachWordPrize:N0} سکه";
@@ -156,7 +156,7 @@ namespace GameplayScripts
                             button2.onClick.AddListener(OnBuyChestClickEvent2);
                         }
                     }
-                    if (chestItem == 3)
+                    if (slotNumber == 3)
                     {
                         var button3 = ChestItem3.GetComponentInChildren<OblanixButton>(true);
                         TextReward3.text = $"هر کلمه {item.EachWordPrize:N0} سکه";
@@ -172,7 +172,7 @@ namespace GameplayScripts
                             button3.onClick.AddListener(OnBuyChestClickEvent3);
                         }
                     }
-                    chestItem++;
+                    slotNumber++;
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace GameplayScripts
         /// <summary>
         /// Keys 2 to 6 pick the banner in ShowComboMessage; they are not combo counts.
         /// </summary>
-        private readonly List<int> _randomNumbers = new List<int> { 2, 3, 4, 5, 6 };
+        private readonly List<int> _bannerKeys = new List<int> { 2, 3, 4, 5, 6 };
         private readonly Stack<int> _animatorsOrder = new Stack<int>(5);
 
         #region Properties
@@ -76,11 +76,11 @@ namespace GameplayScripts
         {
             // Sorting by a fresh Guid per item shuffles the five keys; a new order is drawn each
             // time the stack runs empty.
-            var randomObjects = _randomNumbers.OrderBy(x => Guid.NewGuid());
+            var shuffledKeys = _bannerKeys.OrderBy(x => Guid.NewGuid());
 
-            foreach (var randomObject in randomObjects)
+            foreach (var key in shuffledKeys)
             {
-                _animatorsOrder.Push(randomObject);
+                _animatorsOrder.Push(key);
             }
         }
 

@@ -140,12 +140,12 @@ namespace GameplayScripts
         {
             if (CoinRewardText)
             {
-                var realCoin = _levelCoin +
+                var totalCoin = _levelCoin +
                                GameDataService.Instance
                                    .GetChapterReward(GameManager.Instance.SelectedChapterNumber);
                 // Casting to int truncates, so the final value is shown exactly when the tween
                 // ends.
-                DOVirtual.Float(_levelCoin, realCoin, 1, result => { CoinRewardText.text = ((int)result).ToString(); })
+                DOVirtual.Float(_levelCoin, totalCoin, 1, result => { CoinRewardText.text = ((int)result).ToString(); })
                     .SetEase(Ease.InCirc);
             }
         }

@@ -73,7 +73,7 @@ namespace GameplayScripts
         /// Slot index to letter for the current level. ShuffleRing draws on it.
         /// </summary>
         private Dictionary<int, char> LettersDictionary { get; set; } = new Dictionary<int, char>();
-        public Stack<LetterDataHolder> ScoresHolder { get; set; } = new Stack<LetterDataHolder>();
+        public Stack<LetterDataHolder> SwipedLetters { get; set; } = new Stack<LetterDataHolder>();
         private bool IsSolvedBefore { get; set; }
         private Line CellLine { get; set; }
         /// <summary>
@@ -441,14 +441,12 @@ namespace GameplayScripts
 
             if (SpecialAdsButton1)
             {
-                var tmp1 = SpecialAdsButton1;
-                _adsButton1Animator = tmp1.GetComponent<Animator>();
+                _adsButton1Animator = SpecialAdsButton1.GetComponent<Animator>();
             }
 
             if (SpecialAdsButton2)
             {
-                var tmp2 = SpecialAdsButton2;
-                _adsButton2Animator = tmp2.GetComponent<Animator>();
+                _adsButton2Animator = SpecialAdsButton2.GetComponent<Animator>();
             }
         }
 
@@ -493,11 +491,11 @@ namespace GameplayScripts
 
                 if (hit && hit.transform)
                 {
-                    var crossword = hit.transform.GetComponent<CrossWordCell>();
+                    var cell = hit.transform.GetComponent<CrossWordCell>();
 
                     // Taps on empty cells, non-cells or solved cells are ignored, and the advanced
                     // hint stays active until a valid cell is hit.
-                    if (crossword && crossword.CellValue != Constraints.CellValue.NonCell && crossword.CellValue != Constraints.CellValue.Null && !crossword.IsSolved)
+                    if (cell && cell.CellValue != Constraints.CellValue.NonCell && cell.CellValue != Constraints.CellValue.Null && !cell.IsSolved)
                     {
                         StopSelectAnimation();
 
@@ -505,7 +503,7 @@ namespace GameplayScripts
                         SimpleHintButton.interactable = true;
                         MultiHintButton.interactable = true;
 
-                        SolveOneCell(crossword);
+                        SolveOneCell(cell);
                         GameDataService.Instance.SaveSolvedWords();
                         // A hint can complete the last word, so completion is checked here as well
                         // as after swiped words.
@@ -647,9 +645,9 @@ namespace GameplayScripts
             // on a duplicate key.
             LettersList = levelData.Letters.OrderBy(x => Guid.NewGuid()).ToList();
             LettersDictionary = new Dictionary<int, char>();
-            for (var value = 0; value < LettersList.Count; value++)
+            for (var index = 0; index < LettersList.Count; index++)
             {
-                LettersDictionary.Add(value, LettersList[value]);
+                LettersDictionary.Add(index, LettersList[index]);
             }
 
             // Get Crossword
@@ -881,9 +879,9 @@ namespace GameplayScripts
 
             LettersList = levelData.Letters.OrderBy(x => Guid.NewGuid()).ToList();
             LettersDictionary = new Dictionary<int, char>();
-            for (var value = 0; value < LettersList.Count; value++)
+            for (var index = 0; index < LettersList.Count; index++)
             {
-                LettersDictionary.Add(value, LettersList[value]);
+                LettersDictionary.Add(index, LettersList[index]);
             }
 
             // Get Crossword
@@ -954,7 +952,7 @@ namespace GameplayScripts
 
             // Fresh containers drop any selection, line or pending hint tweens left from the
             // previous level.
-            ScoresHolder = new Stack<LetterDataHolder>();
+            SwipedLetters = new Stack<LetterDataHolder>();
             CellLine = null;
             ScaleTweeners = new Queue<Tuple<CrossWordCell, Tuple<Tweener, Tweener>>>();
 
@@ -1201,7 +1199,7 @@ namespace GameplayScripts
             var stackedChars = string.Empty;
             // A Stack enumerates from top to bottom. Reverse rebuilds the letters in the order
             // they were swiped. Clearing IsInStack releases every holder for the next swipe.
-            foreach (var holder in ScoresHolder.Reverse())
+            foreach (var holder in SwipedLetters.Reverse())
             {
                 holder.IsInStack = false;
                 stackedChars = $"{stackedChars}{(char) holder.CellValue}";
@@ -1223,7 +1221,7 @@ namespace GameplayScripts
                 else
                 {
                     StartCoroutine(SetWordPreview(WordPreviewState.Default));
-                    ScoresHolder.Clear();
+                    SwipedLetters.Clear();
 
                     if (CellLine)
                     {
@@ -1238,17 +1236,17 @@ namespace GameplayScripts
             
             // Level and chest words are normalised with ReplaceAeKolahdarWithA before a
             // case-insensitive comparison.
-            var matchWords = WordModels.FirstOrDefault(x => string.Equals(x.Word.ReplaceAeKolahdarWithA(), stackedChars, StringComparison.InvariantCultureIgnoreCase));
+            var matchedWord = WordModels.FirstOrDefault(x => string.Equals(x.Word.ReplaceAeKolahdarWithA(), stackedChars, StringComparison.InvariantCultureIgnoreCase));
 
-            if (matchWords != null)
+            if (matchedWord != null)
             {
                 // A word found again still runs the solve coroutine. Already-solved cells are
                 // skipped there, so it only replays the end check.
-                if (!matchWords.IsSolved)
+                if (!matchedWord.IsSolved)
                 {
                     StartCoroutine(SetWordPreview(WordPreviewState.Correct));
 
-                    if (matchWords.IsSpecial)
+                    if (matchedWord.IsSpecial)
                     {
                         OblanixResource.AudioClips.extraCoin_async(special =>
                         {
@@ -1264,13 +1262,13 @@ namespace GameplayScripts
                     StartCoroutine(SetWordPreview(WordPreviewState.WordDuplicate));
                 }
 
-                if (matchWords.IsVertical)
+                if (matchedWord.IsVertical)
                 {
-                    StartCoroutine(SolveVerticalWord(matchWords));
+                    StartCoroutine(SolveVerticalWord(matchedWord));
                 }
                 else
                 {
-                    StartCoroutine(SolveHorizontalWord(matchWords));
+                    StartCoroutine(SolveHorizontalWord(matchedWord));
                 }
             }
             else
@@ -1286,17 +1284,17 @@ namespace GameplayScripts
                         StartCoroutine(ShowOpenChestTutorialWithDelay());
                     }
 
-                    var cheastState = GameDataService.Instance.AddToChest(chestWord);
+                    var chestState = GameDataService.Instance.AddToChest(chestWord);
 
-                    if (cheastState == WordPreviewState.ChestDuplicate)
+                    if (chestState == WordPreviewState.ChestDuplicate)
                     {
                         StartCoroutine(SetWordPreview(WordPreviewState.ChestDuplicate));
                     }
-                    else if (cheastState == WordPreviewState.ChestFull)
+                    else if (chestState == WordPreviewState.ChestFull)
                     {
                         StartCoroutine(SetWordPreview(WordPreviewState.ChestFull));
                     }
-                    else if (cheastState == WordPreviewState.Chest)
+                    else if (chestState == WordPreviewState.Chest)
                     {
                         StartCoroutine(SetWordPreview(WordPreviewState.Chest));
 
@@ -1358,7 +1356,7 @@ namespace GameplayScripts
 
             // Runs on every path except the early tutorial return, which does the same cleanup
             // itself.
-            ScoresHolder.Clear();
+            SwipedLetters.Clear();
 
             if (CellLine)
             {
@@ -1401,11 +1399,11 @@ namespace GameplayScripts
         {
             WordPreviewBackground.color = StaticValues.Default;
             WordPreview.SetActive(true);
-            ScoresHolder.Push(letterDataHolder);
+            SwipedLetters.Push(letterDataHolder);
 
             // The select sounds rise with the length of the swipe. From the ninth letter on, no
             // sound plays.
-            switch (ScoresHolder.Count)
+            switch (SwipedLetters.Count)
             {
                 case 1:
                     OblanixResource.AudioClips.select_1_async(select1 =>
@@ -1482,7 +1480,7 @@ namespace GameplayScripts
             }
 
             var preview = string.Empty;
-            foreach (var holder in ScoresHolder.Reverse())
+            foreach (var holder in SwipedLetters.Reverse())
             {
                 preview = $"{preview}{(char) holder.CellValue}";
             }
@@ -1498,9 +1496,9 @@ namespace GameplayScripts
         {
             WordPreviewBackground.color = StaticValues.Default;
             WordPreview.SetActive(true);
-            ScoresHolder.Pop();
+            SwipedLetters.Pop();
             var preview = string.Empty;
-            foreach (var holder in ScoresHolder.Reverse())
+            foreach (var holder in SwipedLetters.Reverse())
             {
                 preview = $"{preview}{(char) holder.CellValue}";
             }
@@ -1993,14 +1991,12 @@ namespace GameplayScripts
 
             if (_adsButton1Animator)
             {
-                var tmp1 = _adsButton1Animator;
-                tmp1.SetTrigger("Hide");
+                _adsButton1Animator.SetTrigger("Hide");
             }
 
             if (_adsButton2Animator)
             {
-                var tmp2 = _adsButton2Animator;
-                tmp2.SetTrigger("Disabled");
+                _adsButton2Animator.SetTrigger("Disabled");
             }
 
             if (_backgroundAnimator)
@@ -2009,7 +2005,7 @@ namespace GameplayScripts
             }
 
             var levelReward = 0;
-            var specialWordsCount = 0;
+            var specialCellsCount = 0;
 
             // Replaying a solved level gives no level reward and no special bonus. Both values
             // stay at 0.
@@ -2019,7 +2015,7 @@ namespace GameplayScripts
                 // This counts solved special cells, not words, so each special letter cell adds
                 // one coin. Three special cells give +3.
                 var specials = CrossWordCells.Where(x => x.IsSolved && x.IsSpecial).ToList();
-                specialWordsCount = specials.Count;
+                specialCellsCount = specials.Count;
             }
 
             if (GameManager.Instance.IsDailyChallenge)
@@ -2027,7 +2023,7 @@ namespace GameplayScripts
                 // The daily challenge pays a fixed 20 coins plus one coin per special cell, apart
                 // from the chapter reward.
                 CoinDataService.Instance.IncreasePlayerCoin(20, "CompleteDailyChallenge");
-                CoinDataService.Instance.IncreasePlayerCoin(specialWordsCount, "SpecialWords");
+                CoinDataService.Instance.IncreasePlayerCoin(specialCellsCount, "SpecialWords");
                 // The try count is passed so the saved result keeps the stars earned.
                 DailyChallengeDataService.Instance.SolveDailyChallenge(TryCount);
                 if (DailyChallengeWinboard)
@@ -2041,18 +2037,18 @@ namespace GameplayScripts
                 // cleared. A replay of that level uses the normal board.
                 if (!IsSolvedBefore && GameDataService.Instance.IsLastLevelOfChapter())
                 {
-                    GameDataService.Instance.SaveEndLevel(IsSolvedBefore, true, levelReward, specialWordsCount);
+                    GameDataService.Instance.SaveEndLevel(IsSolvedBefore, true, levelReward, specialCellsCount);
                     if (EndChapterWinboard)
                     {
-                        StartCoroutine(ShowEndChapterWinboardWithDelay(levelReward + specialWordsCount));
+                        StartCoroutine(ShowEndChapterWinboardWithDelay(levelReward + specialCellsCount));
                     }
                 }
                 else
                 {
-                    GameDataService.Instance.SaveEndLevel(IsSolvedBefore, false, levelReward, specialWordsCount);
+                    GameDataService.Instance.SaveEndLevel(IsSolvedBefore, false, levelReward, specialCellsCount);
                     if (NormalWinboard)
                     {
-                        StartCoroutine(ShowNormalWinboardWithDelay(levelReward + specialWordsCount));
+                        StartCoroutine(ShowNormalWinboardWithDelay(levelReward + specialCellsCount));
                     }
                 }
 
@@ -2358,13 +2354,13 @@ namespace GameplayScripts
 
         private void StartSelectAnimation()
         {
-            var crossWords = CrossWordCells.Where(x => x.CellValue != Constraints.CellValue.NonCell && x.CellValue != Constraints.CellValue.Null && !x.IsSolved);
-            foreach (var crossWord in crossWords)
+            var cells = CrossWordCells.Where(x => x.CellValue != Constraints.CellValue.NonCell && x.CellValue != Constraints.CellValue.Null && !x.IsSolved);
+            foreach (var cell in cells)
             {
-                if (crossWord)
+                if (cell)
                 {
-                    ScaleTweeners.Enqueue(new Tuple<CrossWordCell, Tuple<Tweener, Tweener>>(crossWord,
-                        crossWord.StartSelectAnimation()));
+                    ScaleTweeners.Enqueue(new Tuple<CrossWordCell, Tuple<Tweener, Tweener>>(cell,
+                        cell.StartSelectAnimation()));
                 }
             }
         }
@@ -2401,20 +2397,20 @@ namespace GameplayScripts
             DueTime = 0f;
                 
 
-            AdvertiseController.Instance.ShowNativeBannerSpecial(nativ =>
+            AdvertiseController.Instance.ShowNativeBannerSpecial(bannerModel =>
             {
-                if (nativ == null)
+                if (bannerModel == null)
                 {
                     Debug.Log("RequestNativeBannerSpecial/null");
                     return;
                 }
 
                 SpecialNativeBanner banner = SpecialNativeAds.GetComponent<SpecialNativeBanner>();
-                Debug.Log("ShowSpecialNativeAds/" + nativ.Title);
-                banner.ButtonText.text = nativ.ActionText;
-                banner.Description.text = nativ.Text;
-                banner.ImageBanner.sprite = nativ.Image;
-                banner.Title.text = nativ.Title;
+                Debug.Log("ShowSpecialNativeAds/" + bannerModel.Title);
+                banner.ButtonText.text = bannerModel.ActionText;
+                banner.Description.text = bannerModel.Text;
+                banner.ImageBanner.sprite = bannerModel.Image;
+                banner.Title.text = bannerModel.Title;
 
                 SpecialNativeAds.SetActive(true);
             });

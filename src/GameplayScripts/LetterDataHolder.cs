@@ -84,7 +84,7 @@ namespace GameplayScripts
 
         private void OnMouseDown()
         {
-            if (CellValue > CellValue.Empty && GameplayManager.ScoresHolder.Count == 0)
+            if (CellValue > CellValue.Empty && GameplayManager.SwipedLetters.Count == 0)
             {
                 Push();
             }
@@ -92,7 +92,7 @@ namespace GameplayScripts
 
         private void OnMouseEnter()
         {
-            var stack = GameplayManager.ScoresHolder;
+            var stack = GameplayManager.SwipedLetters;
             // Only during a swipe, and an empty slot takes no letter.
             if (stack.Count == 0 || CellValue <= CellValue.Empty)
             {
@@ -113,7 +113,7 @@ namespace GameplayScripts
 
         private void OnMouseUp()
         {
-            if (GameplayManager.ScoresHolder.Count > 0)
+            if (GameplayManager.SwipedLetters.Count > 0)
             {
                 GameplayManager.CheckForScore();
             }
