@@ -19,7 +19,7 @@ namespace Menu.Controllers
         /// Fills levelItems in place from the chapter's level models, passing this controller's
         /// gameObject to the mapper.
         /// </summary>
-        public void InitializeChaptersList(List<LevelItemBindingViewModel> levelItems, int chapterNumber)
+        public void InitializeLevelsList(List<LevelItemBindingViewModel> levelItems, int chapterNumber)
         {
             var chapterLevels = Singleton<GameDataService>.Instance.GetChapterLevels(chapterNumber);
             OblanixModelToViewModel.ToViewModels<LevelItemModel, LevelItemBindingViewModel, GameObject>(chapterLevels, levelItems, gameObject, typeof(LevelItemBindingViewModel));

@@ -35,22 +35,22 @@ namespace Menu.Models
 
         public override void ToViewModel<TViewModel>(TViewModel viewModel)
         {
-            var shopItemViewModel = viewModel as ShopChestItemBindingViewModel;
+            var chestItemViewModel = viewModel as ShopChestItemBindingViewModel;
 
-            if (shopItemViewModel)
+            if (chestItemViewModel)
             {
-                shopItemViewModel.PackageId = this.Id;
-                shopItemViewModel.PackageType = this.PackageType;
-                shopItemViewModel.Level = this.Level;
-                shopItemViewModel.Capacity = this.Capacity;
-                shopItemViewModel.EachWordPrize = this.EachWordPrize;
+                chestItemViewModel.PackageId = this.Id;
+                chestItemViewModel.PackageType = this.PackageType;
+                chestItemViewModel.Level = this.Level;
+                chestItemViewModel.Capacity = this.Capacity;
+                chestItemViewModel.EachWordPrize = this.EachWordPrize;
                 // Owning level 3 marks levels 1 to 3 as purchased, because the check is >= Level.
-                shopItemViewModel.Purchased = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= Level;
+                chestItemViewModel.Purchased = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= Level;
                 // Unowned chests show Cost with N0 formatting, for example 15000 as 15,000 with
                 // group separators from the current culture and no decimals.
-                shopItemViewModel.Cost = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= Level ? 
+                chestItemViewModel.Cost = Singleton<GameManager>.Instance.PlayerSaveData.ChestLevel >= Level ? 
                     "خریداری شده" : $"{this.Cost:N0} تومان";
-                shopItemViewModel.PocketImage = this.PocketImage;
+                chestItemViewModel.PocketImage = this.PocketImage;
             }
         }
 

@@ -440,9 +440,9 @@ namespace Menu.ViewModels
 				ShowTutorialHand = Singleton<GameDataService>.Instance.GetTutorialStep() == TutorialStep.FirstStep;
 				// The clip loads asynchronously, and the callback skips playback if loading gives
 				// nothing.
-				OblanixResource.AudioClips.chapters_in_async(map =>
+				OblanixResource.AudioClips.chapters_in_async(clip =>
 				{
-					if(map) Singleton<OblanixSoundManager>.Instance.StartPlay(map, Audio.AudioType.UiSound);
+					if(clip) Singleton<OblanixSoundManager>.Instance.StartPlay(clip, Audio.AudioType.UiSound);
 				});
 
 				// MapAnimator may still be null here if the binding has not arrived. In that case
@@ -640,9 +640,9 @@ namespace Menu.ViewModels
 			TwentyfirstFlagGlow = false;
 			TwentysecondFlagGlow = false;
 			
-			OblanixResource.AudioClips.chapters_out_async(map =>
+			OblanixResource.AudioClips.chapters_out_async(clip =>
 			{
-				if(map) Singleton<OblanixSoundManager>.Instance.StartPlay(map, Audio.AudioType.UiSound);
+				if(clip) Singleton<OblanixSoundManager>.Instance.StartPlay(clip, Audio.AudioType.UiSound);
 			});
 			
 			// Without an animator, the wait still runs before the levels view opens.

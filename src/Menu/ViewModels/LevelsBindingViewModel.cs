@@ -105,11 +105,11 @@ namespace Menu.ViewModels
             
             // The chapter number arrives as boxed int data; anything else, including null, falls
             // back to chapter 1.
-            var data1 = data as int? ?? 1;
+            var chapterNumber = data as int? ?? 1;
             // The controller fills the existing LevelList instance, so the list is shared rather
             // than reassigned.
-            Controller.InitializeChaptersList(LevelList, data1);
-            ChapterName = Controller.GetChapterName(data1);
+            Controller.InitializeLevelsList(LevelList, chapterNumber);
+            ChapterName = Controller.GetChapterName(chapterNumber);
         }
 
         protected override void OnBackPressed()

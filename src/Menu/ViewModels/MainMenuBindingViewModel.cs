@@ -57,7 +57,7 @@ namespace Menu.ViewModels
         protected override void Awake()
         {
             base.Awake();
-            Controller.SetDailyChallengeLoadingVisibilityAction = HideDailyChallengeLoading;
+            Controller.SetDailyChallengeLoadingVisibilityAction = SetDailyChallengeLoadingVisibility;
             Controller.OnIsShownChanged = OnIsShownChanged;
             // Assignment, not +=, so this view model replaces whatever coin handler was set before
             // it.
@@ -97,7 +97,7 @@ namespace Menu.ViewModels
             }
         }
 
-        private void HideDailyChallengeLoading(bool isShown)
+        private void SetDailyChallengeLoadingVisibility(bool isShown)
         {
             ShowDailyChallengeLoading = isShown;
         }

@@ -90,10 +90,10 @@ namespace Game.Tests.Rules
             var controller = new GameObject("levels").AddComponent<LevelsController>();
             var items = new List<LevelItemBindingViewModel>();
 
-            controller.InitializeChaptersList(items, 2);
+            controller.InitializeLevelsList(items, 2);
             Assert.Equal("CCULLLLLLL", string.Concat(items.Select(State)));
             Assert.Equal(Enumerable.Range(6, 10), items.Select(x => x.TotalLevelNumber));
-            controller.InitializeChaptersList(items, 1);
+            controller.InitializeLevelsList(items, 1);
             Assert.Equal("ULLLL", string.Concat(items.Select(State)));
             Assert.Equal(5, controller.GetComponentsInChildren<LevelItemBindingViewModel>().Length);
         }
