@@ -50,10 +50,10 @@ namespace Controllers
             }
             // Tapsell is initialized and the full banner preloaded only when the dataset holds a
             // Tapsell key.
-            AdvertiseProviderKey taplighProviderKey = AdvertisesDataset.AdvertiseProviderKeys.FirstOrDefault(x => x.AdvertiseProvider == AdvertiseProvider.Tapsell);
-            if (taplighProviderKey != null)
+            AdvertiseProviderKey tapsellProviderKey = AdvertisesDataset.AdvertiseProviderKeys.FirstOrDefault(x => x.AdvertiseProvider == AdvertiseProvider.Tapsell);
+            if (tapsellProviderKey != null)
             {
-                Tapsell.initialize(taplighProviderKey.Key);
+                Tapsell.initialize(tapsellProviderKey.Key);
                 Tapsell.setDebugMode(false);
                 InitialBannerAdvertise();
             }
@@ -253,10 +253,8 @@ namespace Controllers
                 {
                     Debug.Log("Request Filled");
                     _mainMenuNativeAd = result;
-                    // The landscape image becomes the banner image and the icon becomes the banner
-                    // icon, despite the local names.
-                    Texture2D tapsellIcon = result.getLandscapeBannerImage();
-                    Texture2D tapsellBannerIcon = result.getIcon();
+                    Texture2D bannerTexture = result.getLandscapeBannerImage();
+                    Texture2D iconTexture = result.getIcon();
                     Sprite BannerImage = null;
                     Sprite BannerIcon = null;
                     // A missing texture makes Sprite.Create throw. That is logged and the sprite
@@ -266,7 +264,7 @@ namespace Controllers
 
                         // The sprite covers the whole texture, with a centre pivot and 100 pixels
                         // per unit. For example, a 640x360 image is 6.4 by 3.6 units.
-                        BannerImage = Sprite.Create(tapsellIcon, new Rect(0.0f, 0.0f, tapsellIcon.width, tapsellIcon.height), new Vector2(0.5f, 0.5f), 100.0f);
+                        BannerImage = Sprite.Create(bannerTexture, new Rect(0.0f, 0.0f, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
                     }
                     catch(Exception e)
                     {
@@ -274,7 +272,7 @@ namespace Controllers
                     }
                     try
                     {
-                        BannerIcon = Sprite.Create(tapsellBannerIcon, new Rect(0.0f, 0.0f, tapsellBannerIcon.width, tapsellBannerIcon.height), new Vector2(0.5f, 0.5f), 100.0f);
+                        BannerIcon = Sprite.Create(iconTexture, new Rect(0.0f, 0.0f, iconTexture.width, iconTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
                     }catch(Exception e)
                     {
                         Debug.LogError($"BannerIcon: {e.Message}");
@@ -379,14 +377,14 @@ namespace Controllers
                 return;
             }
             Debug.Log("Request Filled");
-            Texture2D tapsellIcon = specialTapsellAds.getLandscapeBannerImage();
-            Texture2D tapsellBannerIcon = specialTapsellAds.getIcon();
+            Texture2D bannerTexture = specialTapsellAds.getLandscapeBannerImage();
+            Texture2D iconTexture = specialTapsellAds.getIcon();
             Sprite BannerImage = null;
             Sprite BannerIcon = null;
             try
             {
 
-                BannerImage = Sprite.Create(tapsellIcon, new Rect(0.0f, 0.0f, tapsellIcon.width, tapsellIcon.height), new Vector2(0.5f, 0.5f), 100.0f);
+                BannerImage = Sprite.Create(bannerTexture, new Rect(0.0f, 0.0f, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
             }
             catch (Exception e)
             {
@@ -394,7 +392,7 @@ namespace Controllers
             }
             try
             {
-                BannerIcon = Sprite.Create(tapsellBannerIcon, new Rect(0.0f, 0.0f, tapsellBannerIcon.width, tapsellBannerIcon.height), new Vector2(0.5f, 0.5f), 100.0f);
+                BannerIcon = Sprite.Create(iconTexture, new Rect(0.0f, 0.0f, iconTexture.width, iconTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
             }
             catch (Exception e)
             {

@@ -51,7 +51,7 @@ namespace Controllers
             OnNextMonthClick = NextMonthClick;
             OnPreviousMonthClick = PreviousMonthClick;
         }
-        public void CalculateCalendar(DateTime selectedDateTime, bool isNowDateTime, Action<bool> onSetCalenderData)
+        public void CalculateCalendar(DateTime selectedDateTime, bool isNowDateTime, Action<bool> onSetCalendarData)
         {
             try
             {
@@ -79,7 +79,7 @@ namespace Controllers
                 
                 // The grid's week starts on Saturday: Saturday maps to cell 1 and other days shift
                 // by two. For example, a Monday (1) start puts day 1 in cell 3.
-                var currentDayOfWeek = dayOfFirstDate == 6 ? 1 : dayOfFirstDate + 2;
+                var firstDayCellNumber = dayOfFirstDate == 6 ? 1 : dayOfFirstDate + 2;
                 
                 
                 // 42 cells give six weeks of seven. A missing cell number returns without invoking
@@ -90,10 +90,10 @@ namespace Controllers
                     if (calendarCell == null)
                         return;
                         
-                    if (i >= currentDayOfWeek && i < currentDayOfWeek + daysOfMonth)
+                    if (i >= firstDayCellNumber && i < firstDayCellNumber + daysOfMonth)
                     {
                         calendarCell.CellContainer.gameObject.SetActive(true);
-                        var dayNumber = i - currentDayOfWeek + 1;
+                        var dayNumber = i - firstDayCellNumber + 1;
                         
                         calendarCell.DayNumber.text = dayNumber.ToString();
 
@@ -114,11 +114,11 @@ namespace Controllers
                 }
                 
                 // Any exception while filling the grid reports false instead of true.
-                onSetCalenderData.Invoke(true);
+                onSetCalendarData.Invoke(true);
             }
             catch (Exception)
             {
-                onSetCalenderData.Invoke(false);
+                onSetCalendarData.Invoke(false);
             }
         }
 

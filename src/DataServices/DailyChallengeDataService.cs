@@ -153,8 +153,7 @@ namespace DataServices
 
         public int GetDailyChallengeStarsCount(int year, int month, int day)
         {
-            var dailyChallengesOfMonth = GetDailyChallengesOfMonth(year, month);
-            return dailyChallengesOfMonth
+            return GetDailyChallengesOfMonth(year, month)
                    .FirstOrDefault(x => x.Day == day && x.Solved)?.StarsCount ?? 0;
         }
 

@@ -112,11 +112,11 @@ namespace DataServices
         /// </summary>
         public System.Collections.Generic.List<Menu.Models.LevelItemModel> GetChapterLevels(int chapterNumber)
         {
-            int totalLevelCount = LevelsDataSet.LevelData.Count(x => x.ChapterNumber == chapterNumber);
+            int chapterLevelCount = LevelsDataSet.LevelData.Count(x => x.ChapterNumber == chapterNumber);
             // Counts all levels of earlier chapters to give a running number across the game. For
             // example, if chapters 1 and 2 hold 20 levels in all, level 3 of chapter 3 gets total
             // number 23.
-            int totalLevelCountSum = LevelsDataSet.LevelData.Count(x => x.ChapterNumber < chapterNumber);
+            int previousChaptersLevelCount = LevelsDataSet.LevelData.Count(x => x.ChapterNumber < chapterNumber);
             var resultList = new System.Collections.Generic.List<Menu.Models.LevelItemModel>();
             var savedChapterLevelsCompleted = Singleton<GameManager>.Instance.PlayerSaveData.CompletedLevels.Where(x => x.ChapterNumber == chapterNumber).ToList();
             // Stays 0 when nothing in the chapter is finished, which makes level 1 current and
@@ -126,7 +126,7 @@ namespace DataServices
             {
                 lastCompletedLevelNumber = savedChapterLevelsCompleted.Max(x => x.LevelNumber);
             }
-            for (int i = 0; i < totalLevelCount; i++)
+            for (int i = 0; i < chapterLevelCount; i++)
             {
                 // With last completed level 4: indexes 0 to 3 (levels 1 to 4) are completed, index
                 // 4 (level 5) is current, and levels 6 on are locked. This assumes levels are
@@ -134,7 +134,7 @@ namespace DataServices
                 resultList.Add(new Menu.Models.LevelItemModel
                 {
                     LevelNumber = i + 1,
-                    TotalLevelNumber = totalLevelCountSum + i + 1,
+                    TotalLevelNumber = previousChaptersLevelCount + i + 1,
                     IsCurrent = i == lastCompletedLevelNumber,
                     IsLocked = i > lastCompletedLevelNumber,
                     IsCompleted = i < lastCompletedLevelNumber
@@ -496,8 +496,7 @@ namespace DataServices
                 var dailyChallengeWord = Singleton<GameManager>.Instance.DailyChallengeSavedWords.SolvedWords.FirstOrDefault(x => x.SavedWord.Equals(word));
                 if (dailyChallengeWord != null)
                 {
-                    var isLetterExistInList = dailyChallengeWord.Letters.Any(x => x.LetterPosition.IsEqual(letterPosition));
-                    return isLetterExistInList;
+                    return dailyChallengeWord.Letters.Any(x => x.LetterPosition.IsEqual(letterPosition));
                 }
                 return false; // didnt solve before
             }
@@ -510,8 +509,7 @@ namespace DataServices
                     var levelWord = levelWords.SolvedWords.FirstOrDefault(x => x.SavedWord.Equals(word));
                     if (levelWord != null)
                     {
-                        var isLetterExistInList = levelWord.Letters.Any(x => x.LetterPosition.IsEqual(letterPosition));
-                        return isLetterExistInList;
+                        return levelWord.Letters.Any(x => x.LetterPosition.IsEqual(letterPosition));
                     }
                     return false; // didnt solve before
                 }

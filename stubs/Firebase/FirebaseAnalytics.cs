@@ -27,7 +27,7 @@ namespace Firebase.Analytics
     {
         public static void LogEvent(string name, params Parameter[] parameters)
         {
-            Debug.Log("Analytics event " + name + " " + string.Join(", ", (object[])parameters));
+            Debug.Log("Analytics event " + name + " " + string.Join(", ", parameters));
         }
     }
 }
