@@ -86,11 +86,10 @@ namespace UnityEngine
         public static int Abs(int value) => Math.Abs(value);
     }
 
-    /// <summary>A fixed seed, reset by EngineLoop.Reset, so runs repeat.</summary>
+    /// <summary>Seeded differently each start, as in Unity; EngineLoop.Reset sets a fixed seed, so test runs repeat.</summary>
     public static class Random
     {
         private const int Seed = 1;
-        // Seeded differently each start, as in Unity; EngineLoop.Reset sets the fixed seed for tests.
         private static System.Random _random = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? _random.Next(minInclusive, maxExclusive) : minInclusive;
